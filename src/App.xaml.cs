@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace TcPluginManager
+{
+    public partial class App : Application
+    {
+    }
+}
