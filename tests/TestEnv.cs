@@ -7,6 +7,9 @@ using System.Text;
 using TcPluginManager.Services;
 using TcPluginManager.Stubs;
 
+// Tests share the program's global state (SiteHost.Current, Strings.Instance, Http.Client, AppPaths), so they run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace TcPluginManager.Tests
 {
     /// <summary>
