@@ -66,7 +66,7 @@ namespace TcPluginManager.Tests
             Assert.Equal(ours, File.ReadAllBytes(exe));
             Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(exe)!, "lib", "readme.txt")));
             Assert.Equal(1.0, progress.Values[progress.Values.Count - 1]);
-            Directory.Delete(Path.GetDirectoryName(Path.GetDirectoryName(exe))!, true);
+            Directory.Delete(Path.GetDirectoryName(exe)!, true);
 
             Assert.Equal(Strings.T("UpdHttps"), await Fails(new AppRelease { Url = "http://totalcmd.net/files/good.zip", Sha256 = good.Sha256 }));
             Assert.Equal(Strings.T("UpdNoChecksum"), await Fails(new AppRelease { Url = good.Url }));

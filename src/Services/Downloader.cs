@@ -71,11 +71,12 @@ namespace TcPluginManager.Services
         static Task<HttpResponseMessage> GetAsync(string url, CancellationToken ct) =>
             Http.Client.GetAsync(url, HttpCompletionOption.ResponseHeadersRead, ct);
 
-        static string Sha256Of(string file)
+        /// <summary>The file's SHA-256 as hex.</summary>
+        internal static string Sha256Of(string file)
         {
             using (var sha = SHA256.Create())
             using (var s = File.OpenRead(file))
-                return BitConverter.ToString(sha.ComputeHash(s)).Replace("-", "");
+                return BitConverter.ToString(sha.ComputeHash(s)).Replace("-", "").ToLowerInvariant();
         }
 
         /// <summary>Removes a temporary download and its folder; never throws.</summary>

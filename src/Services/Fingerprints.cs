@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Security.Cryptography;
 using TcPluginManager.Models;
 
 namespace TcPluginManager.Services
@@ -27,19 +26,12 @@ namespace TcPluginManager.Services
                     var time = fi.LastWriteTimeUtc;
                     var same = known.FirstOrDefault(k => k.Sha256 != null && k.Size == size && k.WriteTimeUtc == time
                         && string.Equals(k.Path, p.EffectivePath, StringComparison.OrdinalIgnoreCase));
-                    p.Sha256 = same?.Sha256 ?? Hash(p.EffectivePath);
+                    p.Sha256 = same?.Sha256 ?? Downloader.Sha256Of(p.EffectivePath);
                     result.Add(new FileFingerprint { Path = p.EffectivePath, Size = size, WriteTimeUtc = time, Sha256 = p.Sha256 });
                 }
                 catch { } // unreadable: no hash, no fingerprint
             }
             return result;
-        }
-
-        private static string Hash(string path)
-        {
-            using (var sha = SHA256.Create())
-            using (var f = File.OpenRead(path))
-                return string.Concat(sha.ComputeHash(f).Select(b => b.ToString("x2")));
         }
     }
 }

@@ -2,9 +2,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
-using System.Net.Http;
 using System.Reflection;
-using System.Security.Cryptography;
+using System.Threading;
 using System.Threading.Tasks;
 using TcPluginManager.Models;
 
@@ -39,36 +38,16 @@ namespace TcPluginManager.Services
             if (string.IsNullOrEmpty(release.Sha256))
                 throw new InvalidOperationException(Strings.T("UpdNoChecksum"));
 
-            var root = Path.Combine(Path.GetTempPath(), "tcpm-update-" + Guid.NewGuid().ToString("N"));
-            var zip = Path.Combine(root, "update.zip");
+            // The download's own checksum check is left out so that a mismatch gets this text.
+            var zip = await Downloader.DownloadAsync(release.Url, null, progress, CancellationToken.None).ConfigureAwait(false);
             // Only the program's files go in here: the finishing mode copies this whole folder.
-            var app = Path.Combine(root, "app");
-            Directory.CreateDirectory(app);
+            var app = Path.Combine(Path.GetTempPath(), "tcpm-update-" + Guid.NewGuid().ToString("N"));
             try
             {
-                using (var resp = await Http.Client.GetAsync(uri, HttpCompletionOption.ResponseHeadersRead).ConfigureAwait(false))
-                {
-                    resp.EnsureSuccessStatusCode();
-                    long? len = resp.Content.Headers.ContentLength;
-                    using (var src = await resp.Content.ReadAsStreamAsync().ConfigureAwait(false))
-                    using (var dst = File.Create(zip))
-                    {
-                        var buf = new byte[81920];
-                        long done = 0;
-                        int n;
-                        while ((n = await src.ReadAsync(buf, 0, buf.Length).ConfigureAwait(false)) > 0)
-                        {
-                            await dst.WriteAsync(buf, 0, n).ConfigureAwait(false);
-                            done += n;
-                            if (len > 0)
-                                progress?.Report((double)done / len.Value);
-                        }
-                    }
-                }
-
-                if (!string.Equals(Sha256(zip), release.Sha256!.Trim(), StringComparison.OrdinalIgnoreCase))
+                if (!string.Equals(Downloader.Sha256Of(zip), release.Sha256!.Trim(), StringComparison.OrdinalIgnoreCase))
                     throw new InvalidOperationException(Strings.T("UpdChecksum"));
 
+                Directory.CreateDirectory(app);
                 Unpack(zip, app);
                 var exe = Path.Combine(app, ExeName);
                 if (!File.Exists(exe))
@@ -78,21 +57,17 @@ namespace TcPluginManager.Services
                 catch { name = null; } // not a .NET assembly at all
                 if (name != typeof(SelfUpdater).Assembly.GetName().Name)
                     throw new InvalidOperationException(Strings.F("UpdNotOurs", ExeName));
-                File.Delete(zip);
                 return exe;
             }
             catch
             {
-                try { Directory.Delete(root, true); } catch { }
+                try { Directory.Delete(app, true); } catch { }
                 throw;
             }
-        }
-
-        static string Sha256(string file)
-        {
-            using (var sha = SHA256.Create())
-            using (var s = File.OpenRead(file))
-                return BitConverter.ToString(sha.ComputeHash(s)).Replace("-", "");
+            finally
+            {
+                Downloader.DeleteTemp(zip);
+            }
         }
 
         // Refuses the whole archive when any entry would land outside dir ("../", rooted paths).
