@@ -49,6 +49,11 @@ namespace TcPluginManager.Tests
             Assert.True(File.Exists(expected + "64"));
             Assert.Contains("[ListerPlugins]", File.ReadAllText(ini));
 
+            // Right after that install, a start that TC doesn't carry out: the old registration is no update.
+            Assert.Equal(TcInstaller.StartResult.Started, TcInstaller.Start(tc, Path.Combine(env.Dir, "missing.zip"), out how));
+            (result, path) = await TcInstaller.WaitForInstallAsync(tc, "imagine.wlx", TimeSpan.FromSeconds(20), CancellationToken.None);
+            Assert.Equal((TcInstaller.WaitResult.TcClosed, null), (result, path));
+
             // The registration is older than the last start and TC has gone: not an update.
             File.SetLastWriteTimeUtc(ini, DateTime.UtcNow.AddHours(-1));
             (result, path) = await TcInstaller.WaitForInstallAsync(tc, "imagine.wlx", TimeSpan.FromSeconds(60), CancellationToken.None);

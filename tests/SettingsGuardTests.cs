@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -46,6 +48,29 @@ namespace TcPluginManager.Tests
             Assert.Equal(newIni, File.ReadAllText(Path.Combine(dir, "imagine.ini.new")));
             Assert.Equal("<mine/>", File.ReadAllText(Path.Combine(dir, en)));
             Assert.Equal("<new/>", File.ReadAllText(Path.Combine(dir, en + ".new")));
+        }
+
+        [Fact]
+        public void CopyFilesMode_CopiesTreeOverTarget_MissingSourceFails()
+        {
+            using var env = new TestEnv();
+            env.Write("from/sub/x.ini", "[X]\r\nk=mine\r\n");
+            env.Write("from/y.txt", "new");
+            env.Write("to/y.txt", "old");
+            var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TcPluginManager.exe");
+            // Started as SettingsGuard.CopyElevated starts it: FROM and TO quoted, no trailing separator.
+            int CopyFiles(string from)
+            {
+                var args = "--copy-files \"" + Path.Combine(env.Dir, from) + "\" \"" + Path.Combine(env.Dir, "to") + "\"";
+                using var p = Process.Start(new ProcessStartInfo(exe, args) { UseShellExecute = false })!;
+                Assert.True(p.WaitForExit(60000));
+                return p.ExitCode;
+            }
+
+            Assert.Equal(0, CopyFiles("from"));
+            Assert.Equal("[X]\r\nk=mine\r\n", File.ReadAllText(Path.Combine(env.Dir, "to", "sub", "x.ini")));
+            Assert.Equal("new", File.ReadAllText(Path.Combine(env.Dir, "to", "y.txt")));
+            Assert.Equal(1, CopyFiles("missing"));
         }
 
         [Fact]

@@ -16,9 +16,9 @@ namespace TcPluginManager.Services
 
         // The TC that Start launched: under Mono it can't be found by its process name.
         static Process? _launched;
-        // When Start ran, so that an update (the plugin already registered) is noticed only once
-        // TC writes the ini again.
-        static DateTime _startedUtc;
+        // The ini's write time when Start ran, so that an update (the plugin already registered)
+        // is noticed only once TC writes the ini again.
+        static DateTime _iniWrittenUtc;
 
         /// <summary>
         /// Makes TC (started if it doesn't run) open the archive, which offers the install. An
@@ -35,7 +35,7 @@ namespace TcPluginManager.Services
             }
             try
             {
-                _startedUtc = DateTime.UtcNow;
+                _iniWrittenUtc = tc.IniPath == null ? DateTime.MinValue : File.GetLastWriteTimeUtc(tc.IniPath);
                 _launched = Process.Start(psi);
                 return StartResult.Started;
             }
@@ -51,7 +51,7 @@ namespace TcPluginManager.Services
         }
 
         /// <summary>
-        /// Polls tc's ini until it lists infFile (or its 64-bit name), written since Start →
+        /// Polls tc's ini until it lists infFile (or its 64-bit name), written again since Start →
         /// Installed with the expanded path; TC gone first → TcClosed; timeout → TimedOut.
         /// </summary>
         public static async Task<(WaitResult, string?)> WaitForInstallAsync(TcInfo tc, string infFile, TimeSpan timeout, CancellationToken ct)
@@ -75,8 +75,7 @@ namespace TcPluginManager.Services
 
         static string? Registered(TcInfo tc, string infFile)
         {
-            // Two seconds of slack for coarse file time stamps.
-            if (tc.IniPath == null || File.GetLastWriteTimeUtc(tc.IniPath) < _startedUtc.AddSeconds(-2)) return null;
+            if (tc.IniPath == null || File.GetLastWriteTimeUtc(tc.IniPath) <= _iniWrittenUtc) return null;
             return InstalledScanner.Scan(tc).Select(p => p.Path).FirstOrDefault(p =>
                 string.Equals(Path.GetFileName(p), infFile, StringComparison.OrdinalIgnoreCase)
                 || string.Equals(Path.GetFileName(p), infFile + "64", StringComparison.OrdinalIgnoreCase));
