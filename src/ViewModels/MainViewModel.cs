@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -43,7 +44,7 @@ namespace TcPluginManager.ViewModels
         /// Keyed by archive path + "|" + installed file hash. A given archive is compared with a
         /// given file at most once for the life of this view model.
         /// </summary>
-        readonly Dictionary<string, bool> _archiveChecks = new(StringComparer.OrdinalIgnoreCase);
+        readonly ConcurrentDictionary<string, bool> _archiveChecks = new(StringComparer.OrdinalIgnoreCase);
 
         List<PluginItemViewModel> _all = new();
         List<PluginItemViewModel> _local = new();
@@ -882,11 +883,13 @@ namespace TcPluginManager.ViewModels
                 var started = TcInstaller.Start(Tc, file, out var how);
                 if (started == TcInstaller.StartResult.Cancelled)
                 {
+                    Downloader.DeleteTemp(file);
                     vm.Status = Strings.T("Cancelled");
                     return;
                 }
                 if (started == TcInstaller.StartResult.Failed)
                 {
+                    Downloader.DeleteTemp(file);
                     vm.Status = Strings.F("TcContactFailed", how);
                     return;
                 }
