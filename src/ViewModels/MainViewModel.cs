@@ -34,7 +34,7 @@ namespace TcPluginManager.ViewModels
         /// <summary>
         /// Ordinal and case-insensitive. Two nulls compare equal.
         /// </summary>
-        internal static bool cm(string a, string b) => string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
+        internal static bool EqualsIgnoreCase(string a, string b) => string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
 
         readonly string? _catalogOverride;
         readonly string? _tcDirOverride;
@@ -356,7 +356,7 @@ namespace TcPluginManager.ViewModels
                 var result = await CatalogService.LoadAsync(_catalogOverride, _state, force,
                     SiteHost.Preferred(_settings.Server, Strings.Instance.Lang));
                 // Falls back to this host when the result names none.
-                SiteHost.Current = result.Host ?? "totalcmd.net";
+                SiteHost.Current = result.Host ?? SiteHost.TotalcmdNet;
                 Settings.OnSiteChanged();
                 var catalog = result.Catalog;
                 AppUpdate = SelfUpdater.IsNewer(catalog.App) ? catalog.App : null;
@@ -565,10 +565,10 @@ namespace TcPluginManager.ViewModels
         {
             var item = vm.Item;
             // Запись, сверенная с этим файлом и той же версией из каталога, остаётся.
-            if (rec != null && cm(rec.FileSha256, p.Sha256) && rec.Version == item.Version &&
+            if (rec != null && EqualsIgnoreCase(rec.FileSha256, p.Sha256) && rec.Version == item.Version &&
                 rec.ReleasedAt == item.ReleasedAt)
                 return rec;
-            if (vm.Package?.Dlls?.Any(d => cm(d.Sha256, p.Sha256)) == true || ArchiveHasFile(vm, p))
+            if (vm.Package?.Dlls?.Any(d => EqualsIgnoreCase(d.Sha256, p.Sha256)) == true || ArchiveHasFile(vm, p))
             {
                 var fresh = new InstallRecord
                 {
@@ -577,7 +577,7 @@ namespace TcPluginManager.ViewModels
                     PluginPath = p.Path, FileSha256 = p.Sha256,
                 };
                 // Replaces every record for this slug, so at most one remains.
-                _state.Installs.RemoveAll(r => cm(r.Slug, vm.Slug));
+                _state.Installs.RemoveAll(r => EqualsIgnoreCase(r.Slug, vm.Slug));
                 _state.Installs.Add(fresh);
                 return fresh;
             }
@@ -591,7 +591,7 @@ namespace TcPluginManager.ViewModels
                 return rec;
             }
             // The same file as recorded keeps the older version, so an update stays offered.
-            if (cm(rec.FileSha256, p.Sha256))
+            if (EqualsIgnoreCase(rec.FileSha256, p.Sha256))
                 return rec;
             // A different file makes the recorded version unknown, so the record is deleted from
             // state.
