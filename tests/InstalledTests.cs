@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Security.Cryptography;
 using System.Text;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
@@ -10,15 +9,13 @@ using TcPluginManager.Models;
 using TcPluginManager.Services;
 using TcPluginManager.ViewModels;
 using Xunit;
+using static TcPluginManager.Tests.TestEnv;
 
 namespace TcPluginManager.Tests
 {
     /// <summary>TC detection, installed plugins matched to the catalogue, local state and settings.</summary>
     public class InstalledTests
     {
-        static string Sha(string text) =>
-            string.Concat(SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("x2")));
-
         /// <summary>A catalogue file with one wlx entry "imagine" whose package lists one DLL.</summary>
         static string Catalog(TestEnv env, string dllSha) => env.Write("catalog.json", JsonConvert.SerializeObject(new
         {

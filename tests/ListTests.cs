@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Security.Cryptography;
 using System.Text;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
@@ -11,6 +10,7 @@ using TcPluginManager.Models;
 using TcPluginManager.Services;
 using TcPluginManager.ViewModels;
 using Xunit;
+using static TcPluginManager.Tests.TestEnv;
 
 namespace TcPluginManager.Tests
 {
@@ -40,9 +40,6 @@ namespace TcPluginManager.Tests
         }
 
         static string Names(MainViewModel vm) => string.Join(",", vm.Items.Select(i => i.Name));
-
-        static string Sha(string text) =>
-            string.Concat(SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("x2")));
 
         [Fact]
         public async Task SearchChipsSortsNewPageAndEmptyTexts()

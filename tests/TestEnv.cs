@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Net.Http;
+using System.Security.Cryptography;
 using System.Text;
 using TcPluginManager.Services;
 using TcPluginManager.Stubs;
@@ -33,6 +35,10 @@ namespace TcPluginManager.Tests
         }
 
         /// <summary>Writes a file under Dir and returns its full path.</summary>
+        /// <summary>The lower-case hex SHA-256 of the text's UTF-8 bytes, as the catalogue writes it.</summary>
+        public static string Sha(string text) =>
+            string.Concat(SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("x2")));
+
         public string Write(string rel, string text) => Write(rel, Encoding.UTF8.GetBytes(text));
 
         public string Write(string rel, byte[] data)
